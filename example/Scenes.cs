@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Builds each scene's objects and wires their fields as the scene file would. Every object starts
@@ -8,10 +9,11 @@ public static class Scenes {
 
 	public static GameObject Obj (string name, Transform parent = null, string tag = "Untagged") {
 		GameObject o = new GameObject (name);
-		o.SetActive (false);
 		o.tag = tag;
 		if (parent) {
 			o.transform.SetParent (parent);
+		} else {
+			o.SetActive (false);
 		}
 		return o;
 	}
@@ -49,5 +51,37 @@ public static class Scenes {
 		view.Tiger = tiger.gameObject;
 		view.pantherSound = new AudioClip { name = "panther", length = 2f };
 		return Show (view);
+	}
+
+	public static StoreScene Store (GameObject mobileUI) {
+		StoreScene store = Add<StoreScene> ("Store");
+		store.backButton = Obj ("Back", store.transform);
+		store.nextButton = Obj ("Next", store.transform);
+		store.removeAdsButton = Obj ("RemoveAds", store.transform);
+		store.XpText = Add<Text> ("XpText", store.transform);
+		store.clickSound = new AudioClip { name = "click", length = 0.1f };
+		store.mobileUIObject = mobileUI;
+		return store;
+	}
+
+	// Gameplay HUD: the ammo panel under the Mobile_ui object that holds the player, the paid pack
+	// dialog and the store, both hidden.
+	public static ammo_pannel Hud () {
+		MainCamera ();
+		AnimationController player = Show (Add<AnimationController> ("Player"));
+		GameObject ui = Obj ("Mobile_ui");
+		ui.AddComponent<WeaponSwitch> ().player = player.gameObject;
+		ammo_pannel panel = Add<ammo_pannel> ("AmmoPanel", ui.transform);
+		panel.amo_val_text = Add<Text> ("AmmoCount", panel.transform);
+		panel.amo_name = Add<Text> ("AmmoName", panel.transform);
+		panel.btn_amo_arrow = Add<Button> ("BtnArrow", panel.transform);
+		panel.btn_amo_shuriken = Add<Button> ("BtnShuriken", panel.transform);
+		BuyArrowsDialog dialog = Add<BuyArrowsDialog> ("BuyArrowsDialog");
+		dialog.arrowsWindow = Obj ("ArrowsWindow", dialog.transform);
+		dialog.knifeWindow = Obj ("KnifeWindow", dialog.transform);
+		dialog.storeObject = Store (ui).gameObject;
+		panel.BuyArrowsDialog = dialog.gameObject;
+		ui.SetActive (true);
+		return panel;
 	}
 }

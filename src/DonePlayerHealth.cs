@@ -83,6 +83,7 @@ public class DonePlayerHealth : MonoBehaviour {
 	
 	public void SetHealthActive(bool isActive) {
 		if (healthBar) {
+			healthBar.SetActive(isActive);
 		}
 	}
 	
