@@ -89,9 +89,79 @@ public static class Program {
 		Hud (panel, button);
 	}
 
+	static void Hint (UpgradeHintDialogScript d, GameObject hint) {
+		Say (string.Format ("dialog {0}: ninja {1}, price {2}, Buy {3}, Equip {4} ({5}), hint button {6}, not-enough dialog {7}, store {8}; total_xp {9}, equipped {10}, ninja texture {11}",
+			d.gameObject.activeSelf, d.selectedNinjaSprite.GetComponent<SpriteRenderer> ().sprite.name, d.XpText.text, d.BuyButton.gameObject.activeSelf,
+			d.EquipButton.gameObject.activeSelf, d.EquipButton.GetComponent<SpriteRenderer> ().sprite?.name, hint.activeSelf, d.NotEnoughDialog.activeSelf,
+			d.StoreSceneObject.activeSelf, PlayerPrefs.GetInt ("total_xp"), PlayerPrefs.GetInt ("selected_upgrade_level"), d.playerTextureScript.ninjaRenderer.material.mainTexture?.name));
+	}
+
+	static UpgradeHintDialogScript Upgrade (int xp, int equipped, out GameObject hint) {
+		Title ("Upgrade hint at Level 3 with " + xp + " XP and upgrade " + equipped + " equipped");
+		PlayerPrefs.SetInt ("Level", 3);
+		PlayerPrefs.SetInt ("total_xp", xp);
+		PlayerPrefs.SetInt ("selected_upgrade_level", equipped);
+		UpgradeHintDialogScript d = Scenes.UpgradeHint (out hint);
+		Host.Step (0.1f);
+		Say ("the hint button is tapped");
+		d.ShowCurrentUpgradeHint (hint);
+		Hint (d, hint);
+		return d;
+	}
+
+	static void Tap (Component button) {
+		Say (button.name + " is tapped");
+		button.gameObject.SendMessage ("OnMouseDown");
+		Host.Step (0.1f);
+	}
+
+	static void Dialogs () {
+		GameObject hint;
+		UpgradeHintDialogScript d = Upgrade (1500, 0, out hint);
+		Tap (d.BuyButton);
+		Hint (d, hint);
+		d = Upgrade (500, 0, out hint);
+		Tap (d.BuyButton);
+		Hint (d, hint);
+		Tap (d.dialog_moreXpButton);
+		Hint (d, hint);
+		Say ("store called from " + StoreScene.CallbackLevelName);
+		Upgrade (0, 1, out hint);
+
+		Title ("Weapon alert");
+		alert_dialog alert = Scenes.Alert (1);
+		Host.Step (0.1f);
+		Say ("alert shows " + alert.imgDlgTxt.GetComponent<Image> ().sprite.name);
+		alert.onButtonClicked ("btnGetIt");
+		Say ("required weapon " + LevelSelectionScript.requiredWeaponState);
+		alert.onButtonClicked ("btnNotNow");
+		Say ("alert shown " + alert.gameObject.activeSelf);
+
+		Title ("Tutorial");
+		Tutorial t = Scenes.Tutorial ();
+		t.ShowTutorial ("Swipe to run", new Vector3 (100f, 50f, 0f));
+		Tutorial (t);
+		t.ShowTutorialHand ();
+		t.ShowTutorialWithJoystickObject (new Vector3 (80f, 80f, 0f));
+		Tutorial (t);
+		t.HideTutorial ();
+		t.HideJoystickTutorial ();
+		Tutorial (t);
+	}
+
+	static void Tutorial (Tutorial t) {
+		for (int i = 0; i < 3; i++) {
+			Host.Step (0.25f);
+			Say (string.Format ("text \"{0}\" {1}, background {2} at {3} scale {4:F2}, hand {5}, joystick {6}, icon turned {7:F0}", t.tutorialText.text, t.tutorialText.gameObject.activeSelf,
+				t.tutorialBackground.gameObject.activeSelf, t.tutorialBackground.position, t.tutorialBackground.localScale.x, t.hintHandTexture.gameObject.activeSelf,
+				t.hintJoystickObject.gameObject.activeSelf, t.hintIcon.eulerAngles.z));
+		}
+	}
+
 	public static void Main () {
 		Intro ();
 		Ammo (AnimationController.WeaponState.Bow, 400);
 		Ammo (AnimationController.WeaponState.Throwing_Kinfe, 200);
+		Dialogs ();
 	}
 }

@@ -84,4 +84,63 @@ public static class Scenes {
 		ui.SetActive (true);
 		return panel;
 	}
+
+	public static DialogButton Button (string name, Transform parent) {
+		DialogButton b = Add<DialogButton> (name, parent);
+		b.gameObject.AddComponent<SpriteRenderer> ();
+		b.normalSprite = new Sprite { name = name + " normal" };
+		b.selectedSprite = new Sprite { name = name + " selected" };
+		return b;
+	}
+
+	// Upgrade hint dialog, hidden until the hint button in the level is tapped.
+	public static UpgradeHintDialogScript UpgradeHint (out GameObject hintButton) {
+		MainCamera ();
+		hintButton = Obj ("UpgradeHintButton");
+		hintButton.SetActive (true);
+		UpgradeHintDialogScript d = Add<UpgradeHintDialogScript> ("UpgradeHintDialog");
+		d.BuyButton = Button ("Buy", d.transform);
+		d.DismissButton = Button ("Dismiss", d.transform);
+		d.EquipButton = Button ("Equip", d.transform);
+		d.XpText = Add<TextMesh> ("XpText", d.transform);
+		d.TotalXpText = Add<TextMesh> ("TotalXpText", d.transform);
+		d.UpdateLabelObject = Obj ("UpdateLabel", d.transform);
+		d.selectedNinjaSprite = Add<SpriteRenderer> ("NinjaSprite", d.transform).gameObject;
+		d.xpPointScript = Add<XpPointScript> ("XpPoints", d.transform);
+		d.xpPointScript.XpPoints = new float[] { 0f, 1000f, 2000f, 3000f, 4000f };
+		d.playerTextureScript = Show (Add<PlayerTextures> ("Ninja"));
+		d.playerTextureScript.ninjaRenderer = d.playerTextureScript.gameObject.AddComponent<MeshRenderer> ();
+		d.ninjaSprites = new Sprite[5];
+		d.playerTextureScript.textures = new Texture[5];
+		for (int i = 0; i < 5; i++) {
+			d.ninjaSprites [i] = new Sprite { name = "ninja" + i };
+			d.playerTextureScript.textures [i] = new Texture { name = "ninja texture " + i };
+		}
+		d.NotEnoughDialog = Obj ("NotEnoughDialog");
+		d.dialog_dismissButton = Button ("NotEnoughDismiss", d.NotEnoughDialog.transform);
+		d.dialog_moreXpButton = Button ("More", d.NotEnoughDialog.transform);
+		d.StoreSceneObject = Store (null).gameObject;
+		return Show (d);
+	}
+
+	public static alert_dialog Alert (int nextWeaponIndex) {
+		alert_dialog a = Add<alert_dialog> ("AlertDialog");
+		a.txtSprites = new Sprite[] { new Sprite { name = "get the bow" }, new Sprite { name = "get the knives" } };
+		a.nextWeaponIndex = nextWeaponIndex;
+		a.imgDlgTxt = Add<Image> ("DialogText", a.transform).gameObject;
+		return Show (a);
+	}
+
+	public static Tutorial Tutorial () {
+		Tutorial t = Add<Tutorial> ("Tutorial");
+		t.tutorialBackground = Obj ("Background", t.transform).transform;
+		t.hintIcon = Obj ("HintIcon", t.transform).transform;
+		t.hintHandTexture = Obj ("HintHand", t.transform).transform;
+		t.hintJoystickObject = Obj ("HintJoystick", t.transform).transform;
+		t.tutorialText = Add<Text> ("TutorialText", t.transform);
+		t.hintHandText = Add<Text> ("HintHandText", t.transform);
+		t.HideHandTutorial ();
+		t.HideJoystickTutorial ();
+		return Show (t);
+	}
 }
