@@ -158,10 +158,75 @@ public static class Program {
 		}
 	}
 
+	static void Sight (DoneEnemySight sight, string where) {
+		Host.Step (0.1f);
+		Say (string.Format ("player {0}: in sight {1}, in range {2}, enemy's last sighting {3}, shared sighting {4}", where, sight.playerInSight, sight.playerInRange,
+			sight.personalLastSighting, GameObject.Find ("GameController").GetComponent<DoneLastPlayerSighting> ().position));
+	}
+
+	static void Fighter (DonePlayerHealth player, DoneEnemyShooting enemy) {
+		Host.Step (0.1f);
+		Animator anim = player.GetComponent<Animator> ();
+		Say (string.Format ("health {0}, bar {1} at {2:F2}, blood {3}, hit {4}, dead {5}, facing {6:F0}", player.health, player.healthBar.activeSelf,
+			player.healthBar.transform.localScale.x, GameObject.Find ("Blood(Clone)") != null, anim.GetBool ("Hit"), anim.GetBool ("Dead"), player.transform.eulerAngles.y));
+	}
+
+	static void Enemies () {
+		Title ("Enemy sight, attack and fighter health");
+		DonePlayerHealth player = Scenes.Fighter (new Vector3 (0f, 0f, 5f));
+		DoneEnemyShooting enemy = Scenes.Enemy ("Enemy", Vector3.zero, player, false);
+		DoneEnemySight sight = enemy.GetComponent<DoneEnemySight> ();
+		Sight (sight, "ahead at 5");
+		player.transform.position = new Vector3 (0f, 0f, -4f);
+		Sight (sight, "behind at 4, quiet");
+		player.GetComponent<Animator> ().SetState (0, "Base Layer.Locomotion", "", 0f);
+		Sight (sight, "behind at 4, running");
+		player.transform.position = new Vector3 (0f, 0f, 5f);
+		BoxCollider wall = Scenes.Obj ("Wall").AddComponent<BoxCollider> ();
+		wall.transform.position = new Vector3 (0f, 1f, 2.5f);
+		wall.size = new Vector3 (4f, 3f, 0.5f);
+		Scenes.Show (wall);
+		Sight (sight, "ahead at 5 behind a wall");
+		player.transform.position = new Vector3 (0f, 0f, 2f);
+		Sight (sight, "ahead at 2");
+
+		Say ("Shoot; the enemy's draw after it saw the player");
+		enemy.Shoot ();
+		enemy.drawOrHolster (true);
+		Animator anim = enemy.GetComponent<Animator> ();
+		BoxCollider sword = enemy.swordHand.GetComponent<BoxCollider> ();
+		foreach (float t in new float[] { 0.1f, 0.35f, 0.5f, 0.8f }) {
+			anim.SetState (1, "Attack.Slash", "attack", t);
+			Host.Step (0.1f);
+			Say (string.Format ("attackenemy {0}, attack at {1:F2}: sword collider {2}, sword in hand {3}, holstered {4}", anim.GetBool ("attackenemy"), t, sword.enabled,
+				enemy.swordHand.GetComponent<MeshRenderer> ().enabled, enemy.swordHolster.GetComponent<MeshRenderer> ().enabled));
+		}
+
+		Say ("the sword strikes the player");
+		player.gameObject.SendMessage ("OnTriggerEnter", sword);
+		Fighter (player, enemy);
+		Host.Step (0.4f);
+		Fighter (player, enemy);
+		Say ("nine more strikes");
+		for (int i = 0; i < 9; i++) {
+			player.gameObject.SendMessage ("OnTriggerEnter", sword);
+		}
+		Fighter (player, enemy);
+		Say ("updateNinjaHealth (2)");
+		player.updateNinjaHealth (2);
+		player.healthBar.SetActive (true);
+		Fighter (player, enemy);
+
+		Say ("a pistol enemy 6 away shoots");
+		Scenes.Enemy ("PistolEnemy", new Vector3 (-6f, 0f, 2f), player, true).Shoot ();
+		Fighter (player, enemy);
+	}
+
 	public static void Main () {
 		Intro ();
 		Ammo (AnimationController.WeaponState.Bow, 400);
 		Ammo (AnimationController.WeaponState.Throwing_Kinfe, 200);
 		Dialogs ();
+		Enemies ();
 	}
 }

@@ -143,4 +143,53 @@ public static class Scenes {
 		t.HideJoystickTutorial ();
 		return Show (t);
 	}
+
+	// The fighter, with the GameController that the enemies and its health find by tag.
+	public static DonePlayerHealth Fighter (Vector3 at) {
+		GameObject gc = Obj ("GameController", null, "GameController");
+		gc.AddComponent<DoneHashIDs> ();
+		gc.AddComponent<DoneLastPlayerSighting> ();
+		gc.SetActive (true);
+		GameObject p = Obj ("Player", null, "Player");
+		p.transform.position = at;
+		BoxCollider body = p.AddComponent<BoxCollider> ();
+		body.center = Vector3.up;
+		body.size = new Vector3 (1f, 2f, 1f);
+		p.AddComponent<Animator> ();
+		p.AddComponent<DonePlayerMovement> ();
+		p.AddComponent<AnimationController> ();
+		DonePlayerHealth health = p.AddComponent<DonePlayerHealth> ();
+		health.Blood = Obj ("Blood");
+		health.Blood.SetActive (true);
+		health.healthBar = Add<HealthBarManager> ("HealthBar", p.transform).gameObject;
+		health.healthBar.SetActive (false);
+		return Show (health);
+	}
+
+	// An enemy at its post facing +z, with a hearing trigger, a sword in hand and one holstered;
+	// with a pistol it shoots instead.
+	public static DoneEnemyShooting Enemy (string name, Vector3 at, DonePlayerHealth player, bool pistol) {
+		GameObject e = Obj (name);
+		e.transform.position = at;
+		e.AddComponent<NavMeshAgent> ();
+		e.AddComponent<SphereCollider> ().radius = 5f;
+		e.AddComponent<Animator> ();
+		if (pistol) {
+			e.AddComponent<DoneEnemyShooting_pistol> ();
+		}
+		e.AddComponent<DoneEnemySight> ().player = player.gameObject;
+		DoneEnemyShooting enemy = e.AddComponent<DoneEnemyShooting> ();
+		enemy.player = player.transform;
+		enemy.shotClip = new AudioClip { name = "pistol shot" };
+		enemy.weaponWhooshSound = new AudioClip { name = "whoosh", length = 0.2f };
+		enemy.attackVoices = new AudioClip[] { new AudioClip { name = "shout", length = 0.5f } };
+		enemy.swordHand = Obj ("SwordHand", e.transform);
+		enemy.swordHand.transform.localPosition = new Vector3 (0.5f, 1f, 0.5f);
+		enemy.swordHand.AddComponent<MeshRenderer> ();
+		enemy.swordHand.AddComponent<BoxCollider> ().size = new Vector3 (0.1f, 0.1f, 1f);
+		enemy.swordHand.AddComponent<EnemyWeaponHitPower> ();
+		enemy.swordHolster = Obj ("SwordHolster", e.transform);
+		enemy.swordHolster.AddComponent<MeshRenderer> ();
+		return Show (enemy);
+	}
 }
