@@ -222,11 +222,64 @@ public static class Program {
 		Fighter (player, enemy);
 	}
 
+	static void World () {
+		Title ("Orbiting follow camera");
+		Transform target = Scenes.Obj ("Deer").transform;
+		target.position = new Vector3 (0f, 2f, 0f);
+		SmoothFollowCSharpDeer cam = Scenes.FollowCamera (target);
+		for (int i = 1; i <= 240; i++) {
+			Host.Step (1f / 30f);
+			if (i % 60 == 0) {
+				Say (string.Format ("camera at {0}, turned {1:F0}, looking at the target: {2}", cam.transform.position, cam.transform.eulerAngles.y,
+					Vector3.Angle (cam.transform.forward, target.position - cam.transform.position) < 1f));
+			}
+			if (i == 120) {
+				Say ("SetTarget: a new target at (20, 0, 0)");
+				target = Scenes.Obj ("Deer2").transform;
+				target.position = new Vector3 (20f, 0f, 0f);
+				cam.SetTarget (target);
+			}
+		}
+		cam.height = 1f;
+		cam.Reset ();
+		Say ("height changed to 1, then Reset: height " + cam.height);
+
+		Title ("Soldier shot");
+		Soldier_Fire soldier = Scenes.Soldier (new Vector3 (0f, 0f, 3f));
+		for (int i = 0; i < 45; i++) {
+			Host.Step (0.1f);
+			if (soldier.chek == 1f && i % 5 == 0 || i == 19) {
+				Say (string.Format ("soldier plays FireReady_squat {0}, wolf dies {1}, wolf control {2}, bullet at {3}, time scale {4}, cam1 {5}",
+					soldier.GetComponent<Animation> ().IsPlaying ("FireReady_squat"), soldier.Wolf_.GetComponent<Animation> ().IsPlaying ("2LegsDeath"),
+					soldier.player.GetComponent<Gorrila> ().enabled, GameObject.Find ("Bullet(Clone)")?.transform.position, Time.timeScale, soldier.cam1.enabled));
+			}
+		}
+		Say ("GameOver " + PlayerPrefs.GetString ("GameOver") + ", isGameOver " + GameConstants.isGameOver);
+		soldier.gameObject.SendMessage ("OnCollisionEnter", Scenes.Contact ("Goat"));
+		Say ("a goat touches the soldier: cam1 " + soldier.cam1.enabled + ", cam2 " + soldier.cam2.enabled);
+
+		Title ("Goat contact, waypoint gizmo and screen helpers");
+		StaticGoatCollision goat = Scenes.StaticGoat ();
+		goat.gameObject.SendMessage ("OnCollisionEnter", Scenes.Contact ("Goat"));
+		Say ("a goat touches: Die plays " + goat.GetComponent<Animation> ().IsPlaying ("Die"));
+		DoneWayPointGizmo waypoint = Scenes.Show (Scenes.Add<DoneWayPointGizmo> ("WayPoint"));
+		waypoint.transform.position = new Vector3 (3f, 0f, 4f);
+		waypoint.gameObject.SendMessage ("OnDrawGizmos");
+		foreach (int[] size in new int[][] { new int[] { 960, 640 }, new int[] { 1920, 1080 } }) {
+			Screen.SetResolution (size [0], size [1], true);
+			Say (string.Format ("screen {0}x{1}: getX(480) {2}, getY(320) {3}, getVector3 x of 10: {4:F2}, getMultiObjPosX(10) {5:F2}", size [0], size [1],
+				Utils.getX (480f), Utils.getY (320f), Utils.getVector3 (new Vector3 (10f, 0f, 0f)).x, Utils.getMultiObjPosX (10f)));
+		}
+		Host.Press (KeyCode.Escape);
+		Say ("back key with Escape down " + new Utils ().isBackKeyPressed () + ", internet " + Utils.isInternetConnected ());
+	}
+
 	public static void Main () {
 		Intro ();
 		Ammo (AnimationController.WeaponState.Bow, 400);
 		Ammo (AnimationController.WeaponState.Throwing_Kinfe, 200);
 		Dialogs ();
 		Enemies ();
+		World ();
 	}
 }

@@ -192,4 +192,45 @@ public static class Scenes {
 		enemy.swordHolster.AddComponent<MeshRenderer> ();
 		return Show (enemy);
 	}
+
+	public static SmoothFollowCSharpDeer FollowCamera (Transform target) {
+		SmoothFollowCSharpDeer cam = Add<SmoothFollowCSharpDeer> ("FollowCamera");
+		cam.target = target;
+		cam.CameraObject = cam.transform;
+		return Show (cam);
+	}
+
+	// A soldier at the origin with its gun and the two cameras; the wolf player stands at wolfAt.
+	public static Soldier_Fire Soldier (Vector3 wolfAt) {
+		Soldier_Fire s = Add<Soldier_Fire> ("Soldier");
+		s.gameObject.AddComponent<AudioSource> ().clip = new AudioClip { name = "gunshot" };
+		Clip (s.gameObject.AddComponent<Animation> (), "FireReady_squat", 1f);
+		Animation wolf = Add<Animation> ("Wolf");
+		wolf.transform.position = wolfAt;
+		Clip (wolf, "Run", 1f);
+		Clip (wolf, "2LegsDeath", 1f);
+		wolf.gameObject.AddComponent<Gorrila> ();
+		s.Wolf_ = s.player = Show (wolf).gameObject;
+		s.Wolf_Player = s.wolf_mesh = s.bulet_move_to = wolf.transform;
+		s.actual_Bulet = Show (Add<MeshRenderer> ("Bullet")).gameObject;
+		s.actual_Bulet.GetComponent<Renderer> ().enabled = false;
+		s.cube = Obj ("Muzzle", s.transform);
+		s.cam1 = Show (Add<Camera> ("Cam1"));
+		s.cam2 = Show (Add<Camera> ("Cam2"));
+		s.cam2.enabled = false;
+		return Show (s);
+	}
+
+	public static StaticGoatCollision StaticGoat () {
+		StaticGoatCollision g = Add<StaticGoatCollision> ("StaticGoat");
+		g.dieAnimation = Clip (g.gameObject.AddComponent<Animation> (), "Die", 1f);
+		return Show (g);
+	}
+
+	// What touches a body: the collider of an object with the tag given.
+	public static Collision Contact (string tag) {
+		BoxCollider c = Add<BoxCollider> (tag);
+		c.tag = tag;
+		return new Collision { collider = Show (c) };
+	}
 }
