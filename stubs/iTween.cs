@@ -28,10 +28,13 @@ public class iTween : MonoBehaviour {
 	public static void MoveTo (GameObject target, Hashtable args) { Launch(target, "position", args); }
 
 	public static void Stop (GameObject target) {
-		foreach (iTween t in Tweens(target)) {
-			Destroy(t);
-			t.kind = null;
-		}
+		foreach (iTween t in Tweens(target))
+			t.End();
+	}
+
+	void End () {
+		Destroy(this);
+		kind = null;
 	}
 
 	static iTween[] Tweens (GameObject target) {
@@ -45,8 +48,7 @@ public class iTween : MonoBehaviour {
 				continue;
 			if (t.args.Count == args.Count && Same(t.args, args))
 				return;
-			Destroy(t);
-			t.kind = null;
+			t.End();
 		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
@@ -99,9 +101,7 @@ public class iTween : MonoBehaviour {
 			transform.localScale = v;
 		else
 			transform.position = v;
-		if (loop == LoopType.none && elapsed >= duration) {
-			Destroy(this);
-			kind = null;
-		}
+		if (loop == LoopType.none && elapsed >= duration)
+			End();
 	}
 }
