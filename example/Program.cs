@@ -90,10 +90,10 @@ public static class Program {
 	}
 
 	static void Hint (UpgradeHintDialogScript d, GameObject hint) {
-		Say (string.Format ("dialog {0}: ninja {1}, price {2}, Buy {3}, Equip {4} ({5}), hint button {6}, not-enough dialog {7}, store {8}; total_xp {9}, equipped {10}, ninja texture {11}",
+		Say (string.Format ("dialog {0}: ninja {1}, price {2}, Buy {3}, Equip {4} ({5}), hint button {6}, not-enough dialog {7}, store {8}; total_xp {9}, equipped {10}, ninja texture {11}, mobile UI {12}",
 			d.gameObject.activeSelf, d.selectedNinjaSprite.GetComponent<SpriteRenderer> ().sprite.name, d.XpText.text, d.BuyButton.gameObject.activeSelf,
 			d.EquipButton.gameObject.activeSelf, d.EquipButton.GetComponent<SpriteRenderer> ().sprite?.name, hint.activeSelf, d.NotEnoughDialog.activeSelf,
-			d.StoreSceneObject.activeSelf, PlayerPrefs.GetInt ("total_xp"), PlayerPrefs.GetInt ("selected_upgrade_level"), d.playerTextureScript.ninjaRenderer.material.mainTexture?.name));
+			d.StoreSceneObject.activeSelf, PlayerPrefs.GetInt ("total_xp"), PlayerPrefs.GetInt ("selected_upgrade_level"), d.playerTextureScript.ninjaRenderer.material.mainTexture?.name, d.StoreSceneObject.GetComponent<StoreScene> ().mobileUIObject.activeSelf));
 	}
 
 	static UpgradeHintDialogScript Upgrade (int xp, int equipped, out GameObject hint) {
@@ -201,6 +201,13 @@ public static class Program {
 			Say (string.Format ("attackenemy {0}, attack at {1:F2}: sword collider {2}, sword in hand {3}, holstered {4}", anim.GetBool ("attackenemy"), t, sword.enabled,
 				enemy.swordHand.GetComponent<MeshRenderer> ().enabled, enemy.swordHolster.GetComponent<MeshRenderer> ().enabled));
 		}
+		DoneEnemyShooting twoHanded = Scenes.Enemy ("TwoHandedEnemy", new Vector3 (0f, 0f, 10f), player, false, true);
+		foreach (string state in new string[] { "attack", "" }) {
+			twoHanded.GetComponent<Animator> ().SetState (0, "Base Layer.State", state, 0.5f);
+			Host.Step (0.1f);
+			Say (string.Format ("two-handed enemy, state tagged \"{0}\" at 0.50: sword colliders {1} and {2}", state, twoHanded.swordHand.GetComponent<BoxCollider> ().enabled,
+				twoHanded.swordLeftHand.GetComponent<BoxCollider> ().enabled));
+		}
 
 		Say ("the sword strikes the player");
 		player.gameObject.SendMessage ("OnTriggerEnter", sword);
@@ -246,7 +253,7 @@ public static class Program {
 
 		Title ("Soldier shot");
 		Soldier_Fire soldier = Scenes.Soldier (new Vector3 (0f, 0f, 3f));
-		for (int i = 0; i < 45; i++) {
+		for (int i = 0; i < 50; i++) {
 			Host.Step (0.1f);
 			if (soldier.chek == 1f && i % 5 == 0 || i == 19) {
 				Say (string.Format ("soldier plays FireReady_squat {0}, wolf dies {1}, wolf control {2}, bullet at {3}, time scale {4}, cam1 {5}",

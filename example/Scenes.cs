@@ -98,6 +98,8 @@ public static class Scenes {
 		MainCamera ();
 		hintButton = Obj ("UpgradeHintButton");
 		hintButton.SetActive (true);
+		GameObject ui = Obj ("Mobile_ui");
+		ui.SetActive (true);
 		UpgradeHintDialogScript d = Add<UpgradeHintDialogScript> ("UpgradeHintDialog");
 		d.BuyButton = Button ("Buy", d.transform);
 		d.DismissButton = Button ("Dismiss", d.transform);
@@ -119,7 +121,7 @@ public static class Scenes {
 		d.NotEnoughDialog = Obj ("NotEnoughDialog");
 		d.dialog_dismissButton = Button ("NotEnoughDismiss", d.NotEnoughDialog.transform);
 		d.dialog_moreXpButton = Button ("More", d.NotEnoughDialog.transform);
-		d.StoreSceneObject = Store (null).gameObject;
+		d.StoreSceneObject = Store (ui).gameObject;
 		return Show (d);
 	}
 
@@ -168,7 +170,7 @@ public static class Scenes {
 
 	// An enemy at its post facing +z, with a hearing trigger, a sword in hand and one holstered;
 	// with a pistol it shoots instead.
-	public static DoneEnemyShooting Enemy (string name, Vector3 at, DonePlayerHealth player, bool pistol) {
+	public static DoneEnemyShooting Enemy (string name, Vector3 at, DonePlayerHealth player, bool pistol, bool twoHanded = false) {
 		GameObject e = Obj (name);
 		e.transform.position = at;
 		e.AddComponent<NavMeshAgent> ();
@@ -190,6 +192,11 @@ public static class Scenes {
 		enemy.swordHand.AddComponent<EnemyWeaponHitPower> ();
 		enemy.swordHolster = Obj ("SwordHolster", e.transform);
 		enemy.swordHolster.AddComponent<MeshRenderer> ();
+		if (twoHanded) {
+			enemy.hasTwoHandedWapons = true;
+			enemy.swordLeftHand = Obj ("SwordLeftHand", e.transform);
+			enemy.swordLeftHand.AddComponent<BoxCollider> ();
+		}
 		return Show (enemy);
 	}
 

@@ -98,7 +98,11 @@ public class DoneEnemyShooting : MonoBehaviour
 			}
 		}
 		else
+		{
 			swordHand.GetComponent<BoxCollider>().enabled = false;
+			if(hasTwoHandedWapons)
+				swordLeftHand.GetComponent<BoxCollider>().enabled = false;
+		}
 	}
 	
 	

@@ -25,13 +25,13 @@ public class SmoothFollowCSharpDeer : MonoBehaviour
 	 [HideInInspector] 
 	public float oldHeightOffset;
 	 [HideInInspector] 
-	public float oldHeight;
+	public float oldHeight = 5f;
 	 [HideInInspector] 
-	public float oldDistance;
+	public float oldDistance = 10f;
 	 [HideInInspector] 
-	public float oldRotationDamping;
+	public float oldRotationDamping = 3f;
 	 [HideInInspector] 
-	public float oldHeightDamping;
+	public float oldHeightDamping = 2f;
 	
 	public Transform CameraObject;
 	float startTime;

@@ -36,11 +36,11 @@ public class Soldier_Fire : MonoBehaviour {
 		// holds.
 		if((distance_player < radius_player) && !Wolf_.GetComponent<Animation>().IsPlaying("Run"))
 		{
-			StartCoroutine(delay());
+			StartCoroutine("delay");
 		}
 		else 
 		{
-			StopCoroutine(delay());
+			StopCoroutine("delay");
 		}
 	}
 	
@@ -84,8 +84,8 @@ public class Soldier_Fire : MonoBehaviour {
 	}
 	IEnumerator Delay2()
 	{
-		Time.timeScale = 1;
 		yield return new WaitForSeconds (2);
+		Time.timeScale = 1;
 		// The "GameOver" pref and GameConstants.isGameOver are both set before the "Game Over"
 		// scene loads.
 		PlayerPrefs.SetString ("GameOver", "over");

@@ -148,6 +148,7 @@ public class UpgradeHintDialogScript : MonoBehaviour {
         playerTextureScript.UpdateNinjaTextures();
         if (EquipButton) { EquipButton.gameObject.SetActive(true); EquipButton.Selected(); }
         if (UpgradeHintButton) { UpgradeHintButton.SetActive(false); }
+        if (mobileUIObject) { mobileUIObject.SetActive(true); }
 
         gameObject.SetActive(false);
     }

@@ -146,6 +146,18 @@ namespace UnityEngine {
 			routines.RemoveAll(r => r.body == routine);
 		}
 
+		public void StartCoroutine (string methodName) {
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Routine r = new Routine { body = (IEnumerator)m.Invoke(this, null), name = methodName };
+			if (r.Advance())
+				routines.Add(r);
+		}
+
+		// Stops only the routines that were started by this name, as the engine does.
+		public void StopCoroutine (string methodName) {
+			routines.RemoveAll(r => r.name == methodName);
+		}
+
 		internal override Component CloneTo (GameObject owner) {
 			MonoBehaviour c = (MonoBehaviour)base.CloneTo(owner);
 			c.started = false;
@@ -161,6 +173,7 @@ namespace UnityEngine {
 
 	internal class Routine {
 		internal IEnumerator body;
+		internal string name;
 		float resumeAt;
 		int frame;
 

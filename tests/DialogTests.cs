@@ -33,6 +33,7 @@ public class DialogTests : Fresh {
 		Assert.Equal ("ninja texture 1", d.playerTextureScript.ninjaRenderer.material.mainTexture.name);
 		Assert.False (d.gameObject.activeSelf);
 		Assert.False (hint.activeSelf);
+		Assert.True (d.StoreSceneObject.GetComponent<StoreScene> ().mobileUIObject.activeSelf);
 	}
 
 	[Fact]

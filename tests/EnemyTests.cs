@@ -86,6 +86,15 @@ public class EnemyTests : Fresh {
 		anim.SetBool ("attackenemy", false);
 		enemy.Shoot ();
 		Assert.False (anim.GetBool ("attackenemy"));
+		DoneEnemyShooting twoHanded = Scenes.Enemy ("TwoHanded", new Vector3 (0f, 0f, 10f), player, false, true);
+		Animator twoHands = twoHanded.GetComponent<Animator> ();
+		twoHands.SetState (0, "Base Layer.Attack", "attack", 0.5f);
+		Host.Step (0.1f);
+		Assert.True (twoHanded.swordLeftHand.GetComponent<BoxCollider> ().enabled);
+		twoHands.SetState (0, "Base Layer.Idle", "", 0.5f);
+		Host.Step (0.1f);
+		Assert.False (twoHanded.swordLeftHand.GetComponent<BoxCollider> ().enabled);
+		Assert.False (twoHanded.swordHand.GetComponent<BoxCollider> ().enabled);
 	}
 
 	[Fact]

@@ -31,13 +31,14 @@ public class WorldTests : Fresh {
 		Run (0.3f);
 		Assert.False (soldier.player.GetComponent<Gorrila> ().enabled);
 		Assert.True (soldier.Wolf_.GetComponent<Animation> ().IsPlaying ("2LegsDeath"));
-		Assert.Equal (1f, Time.timeScale);
+		Assert.Equal (0.7f, Time.timeScale);
 		Assert.NotNull (GameObject.Find ("Bullet(Clone)"));
-		Run (1f);
+		Run (1.5f);
 		Assert.Null (GameObject.Find ("Bullet(Clone)"));
 		Run (3f);
 		Assert.Equal ("over", PlayerPrefs.GetString ("GameOver"));
 		Assert.True (GameConstants.isGameOver);
+		Assert.Equal (1f, Time.timeScale);
 		Assert.Equal (new[] { "Game Over" }, Host.scenesAsked);
 		Assert.Single (Host.log.FindAll (l => l == "Soldier sounds gunshot"));
 	}
@@ -46,6 +47,10 @@ public class WorldTests : Fresh {
 	public void ARunningWolfIsNotShot () {
 		Soldier_Fire soldier = Scenes.Soldier (new Vector3 (0f, 0f, 3f));
 		Animation wolf = soldier.Wolf_.GetComponent<Animation> ();
+		Run (1f);
+		wolf.Play ("Run");
+		Run (1.5f);
+		Assert.Equal (0f, soldier.chek);
 		for (int i = 0; i < 30; i++) {
 			wolf.Play ("Run");
 			Host.Step (0.1f);
