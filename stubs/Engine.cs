@@ -137,9 +137,7 @@ namespace UnityEngine {
 		internal List<Routine> routines = new List<Routine>();
 
 		public void StartCoroutine (IEnumerator routine) {
-			Routine r = new Routine { body = routine };
-			if (r.Advance())
-				routines.Add(r);
+			Begin(new Routine { body = routine });
 		}
 
 		public void StopCoroutine (IEnumerator routine) {
@@ -148,7 +146,11 @@ namespace UnityEngine {
 
 		public void StartCoroutine (string methodName) {
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Routine r = new Routine { body = (IEnumerator)m.Invoke(this, null), name = methodName };
+			Begin(new Routine { body = (IEnumerator)m.Invoke(this, null), name = methodName });
+		}
+
+		// Runs a routine to its first yield and keeps it only while it has more to do.
+		void Begin (Routine r) {
 			if (r.Advance())
 				routines.Add(r);
 		}
