@@ -32,12 +32,7 @@ public class Utils {
     public static void makeMultiresObject(Transform obj)
     {
 
-        float tempX = obj.localScale.x;
-        float tempY = obj.localScale.y;
-
-        float newX = tempX* 640f / 960f * Screen.width/Screen.height;
-
-        float newY = tempY * 960f / 640f * Screen.width / Screen.height;
+        float newX = obj.localScale.x * 640f / 960f * Screen.width/Screen.height;
 
         obj.localScale = new Vector3(newX, obj.localScale.y, obj.localScale.z);
 
@@ -49,22 +44,19 @@ public class Utils {
 
     public static float getMultiObjectX(Transform obj)
     {
-        float tempX = obj.localScale.x;
-        return tempX * 640f / 960f * Screen.width / Screen.height;
+        return obj.localScale.x * 640f / 960f * Screen.width / Screen.height;
     }
 
     public static float getMultiObjectY(Transform obj)
     {
-        float tempY = obj.localScale.y;
-        return tempY * 960f / 640f * Screen.width / Screen.height;
+        return obj.localScale.y * 960f / 640f * Screen.width / Screen.height;
     }
 
     public static float getMultiObjPosX(float x)
     {
         // Same idea against an 800x480 reference. The multiply runs first, so 480/800 is never
         // truncated as integer division; on 16:9 the factor is about 1.07.
-        float newx = x * 480 / 800 * Screen.width / Screen.height; ;
-        return newx;
+        return x * 480 / 800 * Screen.width / Screen.height;
     }
 
     public static bool isInternetConnected() {
