@@ -94,7 +94,6 @@ public class DoneEnemySight : MonoBehaviour
 		playerInRange = false;
 		if(playerInSight)
 		{
-			Vector3 direction2 = player.transform.position - transform.position;
 			// Find the distance between the enemy and the player.
 			float dist = Vector3.Distance(transform.position, player.transform.position);
 		

@@ -70,7 +70,6 @@ public class SmoothFollowCSharpDeer : MonoBehaviour
 
 	public void SetTarget(Transform _target)
 	{
-		float dampingTime = 2.0f;
 		// Restarting startTime makes the position blend and the rotation slerp start slow again
 		// for the new target.
 		startTime = Time.time;
@@ -122,9 +121,7 @@ public class SmoothFollowCSharpDeer : MonoBehaviour
 		// anything past 1.
 		fracComplete = (Time.time - startTime) / lookDuration;
 		
-		Vector3 lerpTarget = Vector3.Lerp (transform.position,target.position,fracComplete);
-		lerpTarget=target.position;
-		Vector3 wantedPosition=lerpTarget - currentRotation * Vector3.forward * distance;
+		Vector3 wantedPosition=target.position - currentRotation * Vector3.forward * distance;
 		
 		transform.position=Vector3.Lerp(transform.position,new Vector3(wantedPosition.x,currentHeight,wantedPosition.z),fracComplete);
 		
