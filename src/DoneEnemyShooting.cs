@@ -22,8 +22,8 @@ public class DoneEnemyShooting : MonoBehaviour
 	bool				shooting;
 	public bool 		hasTwoHandedWapons;
 	DoneEnemyShooting_pistol mShootingPistol;
-	private AudioSource	AudioSource1;
-	private AudioSource	AudioSource2;
+	private AudioSource	whooshAudioSource;
+	private AudioSource	voiceAudioSource;
 	
 	void Awake ()
 	{
@@ -54,13 +54,13 @@ public class DoneEnemyShooting : MonoBehaviour
 		
 		// Two sources are added on the first frame so the whoosh and the voice each have their own
 		// isPlaying check and do not cut each other off.
-		if(AudioSource1 == null)
-			AudioSource1 = gameObject.AddComponent<AudioSource>();
-		if(AudioSource2 == null)
-			AudioSource2 = gameObject.AddComponent<AudioSource>();
+		if(whooshAudioSource == null)
+			whooshAudioSource = gameObject.AddComponent<AudioSource>();
+		if(voiceAudioSource == null)
+			voiceAudioSource = gameObject.AddComponent<AudioSource>();
 		
-		AudioSource1.volume = 0.72f;
-		AudioSource2.volume = 0.37f;
+		whooshAudioSource.volume = 0.72f;
+		voiceAudioSource.volume = 0.37f;
 		// Two-handed enemies attack on layer 0 and the others on layer 1. Shoot must read the same
 		// layer.
 		AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo((hasTwoHandedWapons) ? 0:1);
@@ -77,14 +77,14 @@ public class DoneEnemyShooting : MonoBehaviour
 				if(info.normalizedTime >= 0.30f && info.normalizedTime <= 0.40f)
 				{
 					//play whoosh sound
-					if(weaponWhooshSound && ProfileManager.setttings.SoundVolume && !AudioSource1.isPlaying)
-						AudioSource1.PlayOneShot(weaponWhooshSound);
+					if(weaponWhooshSound && ProfileManager.setttings.SoundVolume && !whooshAudioSource.isPlaying)
+						whooshAudioSource.PlayOneShot(weaponWhooshSound);
 					//play attack voice sound
-					if((attackVoices.Length > 0) && !AudioSource2.isPlaying)
+					if((attackVoices.Length > 0) && !voiceAudioSource.isPlaying)
 					{
 						int rand = Random.Range(0, attackVoices.Length);
 						if(ProfileManager.setttings.SoundVolume)
-							AudioSource2.PlayOneShot(attackVoices[rand]);
+							voiceAudioSource.PlayOneShot(attackVoices[rand]);
 					}
 				}
 				if(hasTwoHandedWapons)
