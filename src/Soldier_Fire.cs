@@ -32,15 +32,15 @@ public class Soldier_Fire : MonoBehaviour {
 	void Update () {
 	
 		distance_player = Vector3.Distance(this.gameObject.transform.position , Wolf_.gameObject.transform.position);
-		// Evaluated every frame, so a new delay() coroutine starts on every frame the condition
+		// Evaluated every frame, so a new delayShot() coroutine starts on every frame the condition
 		// holds.
 		if((distance_player < radius_player) && !Wolf_.GetComponent<Animation>().IsPlaying("Run"))
 		{
-			StartCoroutine("delay");
+			StartCoroutine("delayShot");
 		}
 		else 
 		{
-			StopCoroutine("delay");
+			StopCoroutine("delayShot");
 		}
 	}
 	
@@ -59,10 +59,10 @@ public class Soldier_Fire : MonoBehaviour {
 	{
 	}
 
-	IEnumerator delay()
+	IEnumerator delayShot()
 	{
 		yield return new WaitForSeconds(2.0f);
-		// chek becomes 1 after the first shot, so every later delay() coroutine does nothing.
+		// chek becomes 1 after the first shot, so every later delayShot() coroutine does nothing.
 		if(chek==0)
 		{
 			this.GetComponent<AudioSource>().Play();
@@ -79,10 +79,10 @@ public class Soldier_Fire : MonoBehaviour {
 			Time.timeScale = 0.7f;
 
 			Object.Destroy (bulet, 1f);
-			StartCoroutine(Delay2());
+			StartCoroutine(DelayGameOver());
 		}
 	}
-	IEnumerator Delay2()
+	IEnumerator DelayGameOver()
 	{
 		yield return new WaitForSeconds (2);
 		Time.timeScale = 1;

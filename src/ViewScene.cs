@@ -15,8 +15,8 @@ public class ViewScene : MonoBehaviour {
         {
         }
         
-        StartCoroutine(delay1());
-        StartCoroutine(delay());
+        StartCoroutine(delayJumpAttack());
+        StartCoroutine(delayPantherSound());
 	}
 	
 	// Update is called once per frame
@@ -30,7 +30,7 @@ public class ViewScene : MonoBehaviour {
         }
 	}
 
-    IEnumerator delay1()
+    IEnumerator delayJumpAttack()
     {
         yield return new WaitForSeconds(5);
         // At 5 s Jump_Attack2 replaces whatever is playing and Hiss2 follows it. The scene ends
@@ -39,7 +39,7 @@ public class ViewScene : MonoBehaviour {
         Tiger.GetComponent<Animation>().PlayQueued("Hiss2", QueueMode.CompleteOthers);
     }
 
-    IEnumerator delay()
+    IEnumerator delayPantherSound()
     {
         // The panther sound plays one second after the jump starts.
         yield return new WaitForSeconds(6);
